@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GuangScript : MonoBehaviour
+{
+	private MeshRenderer myRender;
+	private Collider objCollider;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NextLevelButton : MonoBehaviour
+{
+	void OnClick(){
+		TaskScript.task++;
+		GameClassScript.toSceneName="Scene01";
+		Application.LoadLevel("LoadingScene");
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DefaultGameButton : MonoBehaviour
+{
+	void OnClick(){
+		GameClassScript.gameMode=GameClassScript.GameMode.Default;
+	}
+}
