@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class GameClassScript {
-	public enum GameMode { Default, Task };
+	public enum GameMode { Default, Task, JieBang };
 
 	public enum GameStatus { startUI, joingGame, waitStart, gameStart, gameSettlement, waitToNextLevel, gameOver }
 
