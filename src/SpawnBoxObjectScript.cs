@@ -103,7 +103,12 @@ public class SpawnBoxObjectScript : MonoBehaviour {
 	
 	void OnClick(){
 		if (GameClassScript.gameStatus == GameClassScript.GameStatus.gameStart && isActive && !GameClassScript.gamePause) {
-			if (!isSelect) {
+			if (GameClassScript.useDaoJuing && GameClassScript.useDaoJuName != "DaoJu_Null") {
+				//使用道具
+				typeof(GameClassScript).GetMethod(GameClassScript.useDaoJuName).Invoke(null, new object[]{myBoxLiteX, myBoxLiteY});
+				GameClassScript.EliminateSameObjects(myBoxLiteX, myBoxLiteY);
+				GameClassScript.ClearUseButton();
+			} else if (!isSelect) {
 
 				if(!isBingGuoDong && !isSuoGuoDong){
 					isSelect = true;

@@ -382,6 +382,7 @@ public class GameClassScript {
 
 			if(sameObjects.Count >= 7) {
 				fuDongUI.Combo(sameObjects.Count);
+				GetDaoJu();
 			}
 			
 			sameObjects.Clear();
@@ -617,7 +618,9 @@ public class GameClassScript {
 
 	//清除拖动果冻效果
 	private static void EliminateGuoDongObject(int x, int y) {
-
+		if(!InSameObject(boxLite[x, y])) {
+			sameObjects.Add(boxLite[x, y]);
+		}
 	}
 
 
