@@ -93,7 +93,6 @@ public static class Scenes
 		show.gameUI = Panel("GameUI");
 		show.gameName = Make("GameName");
 		XiaLaUIScript menu = Panel("MenuPanel");
-		show.pauseUI = menu;
 		ShowXiaLaUIButton xiaLa = Make("XiaLa").AddComponent<ShowXiaLaUIButton>();
 		xiaLa.xiaLaUI = menu;
 		xiaLa.buttonType = ShowXiaLaUIButton.type.show;

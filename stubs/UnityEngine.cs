@@ -279,7 +279,7 @@ namespace UnityEngine
 	public static class PlayerLoop
 	{
 		public static float step = 0.02f;
-		public static float realTime;
+		internal static float realTime;
 		public static string sceneName;
 		public static bool quit;
 		public static List<GameObject> objects = new List<GameObject>();
