@@ -170,12 +170,30 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void BombPopsTheEightAround()
+	public void AnEmptySlotIsNotChosenSoOneClickChoosesAFullOne()
+	{
+		Game.StartLevel();
+		Host.Do("click DaoJu0");
+		Assert.False(GameClassScript.useDaoJuing);
+		Assert.Null(GameClassScript.useButton);
+		UseProp("SameObjectEliminate", 3, 5);
+	}
+
+	[Fact]
+	public void BombPopsTheEightAroundFromTheTopDown()
 	{
 		Game.StartLevel();
 		SpawnBoxObjectScript centre = Game.At(3, 5);
+		SpawnBoxObjectScript[] around = new SpawnBoxObjectScript[8], above = new SpawnBoxObjectScript[3];
+		for (int i = 0, n = 0; i < 3; i++) {
+			above[i] = Game.At(2 + i, 7);
+			for (int j = 0; j < 3; j++)
+				if (i != 1 || j != 1) around[n++] = Game.At(2 + i, 4 + j);
+		}
 		UseProp("BombEliminate", 3, 5);
 		Assert.Equal(88, Game.Count());
+		Assert.All(around, box => Assert.False(box.isActive));
+		Assert.All(above, box => Assert.True(box.isActive));
 		Assert.True(centre.isActive);
 	}
 

@@ -484,6 +484,11 @@ public class GameClassScript {
 	public static void BombEliminate(int x, int y) {
 		lock(obj) {
 			if(x - 1 >= 0) {
+				if(y + 1 < boxY && boxLite[x - 1, y + 1] != null) {
+					if(!InSameObject(boxLite[x - 1, y + 1])) {
+						DoEliminateObjects(boxLite[x - 1, y + 1]);
+					}
+				}
 				if(boxLite[x - 1, y] != null) {
 					if(!InSameObject(boxLite[x - 1, y])) {
 						DoEliminateObjects(boxLite[x - 1, y]);
@@ -494,13 +499,13 @@ public class GameClassScript {
 						DoEliminateObjects(boxLite[x - 1, y - 1]);
 					}
 				}
-				if(y + 1 < boxY && boxLite[x - 1, y + 1] != null) {
-					if(!InSameObject(boxLite[x - 1, y + 1])) {
-						DoEliminateObjects(boxLite[x - 1, y + 1]);
-					}
-				}
 			}
 			if(x + 1 < boxX) {
+				if(y + 1 < boxY && boxLite[x + 1, y + 1] != null) {
+					if(!InSameObject(boxLite[x + 1, y + 1])) {
+						DoEliminateObjects(boxLite[x + 1, y + 1]);
+					}
+				}
 				if(boxLite[x + 1, y] != null) {
 					if(!InSameObject(boxLite[x + 1, y])) {
 						DoEliminateObjects(boxLite[x + 1, y]);
@@ -511,20 +516,15 @@ public class GameClassScript {
 						DoEliminateObjects(boxLite[x + 1, y - 1]);
 					}
 				}
-				if(y + 1 < boxY && boxLite[x + 1, y + 1] != null) {
-					if(!InSameObject(boxLite[x + 1, y + 1])) {
-						DoEliminateObjects(boxLite[x + 1, y + 1]);
-					}
+			}
+			if(y + 1 < boxY && boxLite[x, y + 1] != null) {
+				if(!InSameObject(boxLite[x, y + 1])) {
+					DoEliminateObjects(boxLite[x, y + 1]);
 				}
 			}
 			if(y - 1 >= 0 && boxLite[x, y - 1] != null) {
 				if(!InSameObject(boxLite[x, y - 1])) {
 					DoEliminateObjects(boxLite[x, y - 1]);
-				}
-			}
-			if(y + 1 < boxY && boxLite[x, y + 1] != null) {
-				if(!InSameObject(boxLite[x, y + 1])) {
-					DoEliminateObjects(boxLite[x, y + 1]);
 				}
 			}
 			//道具特效

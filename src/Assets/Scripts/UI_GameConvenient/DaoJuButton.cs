@@ -26,8 +26,8 @@ public class DaoJuButton : MonoBehaviour
 	}
 
 	void OnClick(){
-		if((daoJuName!=string.Empty&&GameClassScript.useDaoJuName=="DaoJu_Null")
-		   ||(daoJuName!=string.Empty&&GameClassScript.useDaoJuName==daoJuName&&GameClassScript.useDaoJuName!="DaoJu_Null")
+		if((daoJuName!="DaoJu_Null"&&GameClassScript.useDaoJuName=="DaoJu_Null")
+		   ||(daoJuName!="DaoJu_Null"&&GameClassScript.useDaoJuName==daoJuName&&GameClassScript.useDaoJuName!="DaoJu_Null")
 		   ){
 			if(daoJuName=="DragGuoDong"){
 				if(!(GameClassScript.useDaoJuName==daoJuName)){
