@@ -103,7 +103,7 @@ public class SpawnBoxObjectScript : MonoBehaviour {
 	
 	void OnClick(){
 		if (GameClassScript.gameStatus == GameClassScript.GameStatus.gameStart && isActive && !GameClassScript.gamePause) {
-			if (GameClassScript.useDaoJuing && GameClassScript.useDaoJuName != "DaoJu_Null") {
+			if (GameClassScript.useDaoJuing) {
 				//使用道具
 				typeof(GameClassScript).GetMethod(GameClassScript.useDaoJuName).Invoke(null, new object[]{myBoxLiteX, myBoxLiteY});
 				GameClassScript.EliminateSameObjects(myBoxLiteX, myBoxLiteY);
