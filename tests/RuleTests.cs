@@ -91,6 +91,13 @@ public class RuleTests
 		GameClassScript.JudgeBoxEliminate(0, 1);
 		GameClassScript.EliminateSameObjects(0, 1);
 		Assert.False(Game.At(2, 1).isSuoGuoDong);
+
+		Game.Board("AB", "A-");
+		SpawnBoxObjectScript locked = Game.At(1, 1);
+		locked.isSuoGuoDong = true;
+		GameClassScript.JudgeBoxEliminate(0, 0);
+		GameClassScript.EliminateSameObjects(0, 0);
+		Assert.False(locked.isSuoGuoDong);
 	}
 
 	[Fact]

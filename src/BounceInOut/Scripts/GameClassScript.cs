@@ -374,6 +374,7 @@ public class GameClassScript {
 	//消除选中方块
 	public static void EliminateSameObjects(int x, int y) {
 		lock(obj) {
+			sameObjects.Sort((a, b) => b.myBoxLiteY.CompareTo(a.myBoxLiteY));
 			for(int i = 0; i < sameObjects.Count; i++) {
 				DoEliminateObjects(sameObjects[i]);
 			}
