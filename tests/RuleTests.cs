@@ -40,6 +40,8 @@ public class RuleTests
 		Assert.False(GameClassScript.HaveSameBox());
 		Game.Board("AB");
 		Assert.False(GameClassScript.HaveSameBox());
+		Game.Board("A*");
+		Assert.True(GameClassScript.HaveSameBox());
 
 		Game.Board("AAA");
 		GameClassScript.JudgeBoxEliminate(0, 0);

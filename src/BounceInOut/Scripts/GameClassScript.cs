@@ -180,16 +180,16 @@ public class GameClassScript {
 		for(int i = 0; i < boxX; i++) {
 			for(int j = 0; j < boxY; j++) {
 				if(boxLite[i, j] != null && !boxLite[i, j].isBingGuoDong && !boxLite[i, j].isSuoGuoDong) {
-					if(j + 1 < boxY && boxLite[i, j + 1] != null && boxLite[i, j].myNumber == boxLite[i, j + 1].myNumber && !boxLite[i, j + 1].isSuoGuoDong) {
+					if(j + 1 < boxY && boxLite[i, j + 1] != null && (boxLite[i, j].myNumber == boxLite[i, j + 1].myNumber || boxLite[i, j + 1].myNumber == -1) && !boxLite[i, j + 1].isSuoGuoDong) {
 						return true;
 					}
-					if(j - 1 >= 0 && boxLite[i, j - 1] != null && boxLite[i, j].myNumber == boxLite[i, j - 1].myNumber && !boxLite[i, j - 1].isSuoGuoDong) {
+					if(j - 1 >= 0 && boxLite[i, j - 1] != null && (boxLite[i, j].myNumber == boxLite[i, j - 1].myNumber || boxLite[i, j - 1].myNumber == -1) && !boxLite[i, j - 1].isSuoGuoDong) {
 						return true;
 					}
-					if(i - 1 >= 0 && boxLite[i - 1, j] != null && boxLite[i, j].myNumber == boxLite[i - 1, j].myNumber && !boxLite[i - 1, j].isSuoGuoDong) {
+					if(i - 1 >= 0 && boxLite[i - 1, j] != null && (boxLite[i, j].myNumber == boxLite[i - 1, j].myNumber || boxLite[i - 1, j].myNumber == -1) && !boxLite[i - 1, j].isSuoGuoDong) {
 						return true;
 					}
-					if(i + 1 < boxX && boxLite[i + 1, j] != null && boxLite[i, j].myNumber == boxLite[i + 1, j].myNumber && !boxLite[i + 1, j].isSuoGuoDong) {
+					if(i + 1 < boxX && boxLite[i + 1, j] != null && (boxLite[i, j].myNumber == boxLite[i + 1, j].myNumber || boxLite[i + 1, j].myNumber == -1) && !boxLite[i + 1, j].isSuoGuoDong) {
 						return true;
 					}
 				}
