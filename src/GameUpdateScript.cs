@@ -309,7 +309,7 @@ public class GameUpdateScript : MonoBehaviour {
 					return;
 				}
 
-				SpawnBoxObjectScript spawnBoxObject = boxObj.GetComponent<SpawnBoxObjectScript>() as SpawnBoxObjectScript;
+				SpawnBoxObjectScript spawnBoxObject = boxObj.GetComponent<SpawnBoxObjectScript>();
 
 				spawnBoxObject.isBingGuoDong = false;
 				spawnBoxObject.isSuoGuoDong = false;

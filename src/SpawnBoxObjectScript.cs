@@ -52,8 +52,8 @@ public class SpawnBoxObjectScript : MonoBehaviour {
 		myCollider = GetComponent<BoxCollider>();
 		myTransform = transform;
 
-		gameUpdateScript = Camera.main.GetComponent<GameUpdateScript> () as GameUpdateScript;
-		musiceManger = Camera.main.GetComponent<MusiceManger> () as MusiceManger;
+		gameUpdateScript = Camera.main.GetComponent<GameUpdateScript> ();
+		musiceManger = Camera.main.GetComponent<MusiceManger> ();
 
 		daoYin.gameObject.SetActive (false);
 

@@ -445,7 +445,7 @@ public class GameClassScript {
 				emptyCount++;
 			}
 		}
-		return emptyCount == 7 ? true : false;
+		return emptyCount == 7;
 	}
 
 	public static string useDaoJuName;
