@@ -440,12 +440,12 @@ public class GameClassScript {
 	//判断所有发生区是否为空
 	public static bool EmptyGuoDong() {
 		int emptyCount = 0;
-		for(int i = 0; i < 7; i++) {
+		for(int i = 0; i < triggerBoxList.Length; i++) {
 			if(triggerBoxList[i].myPositionY == 0) {
 				emptyCount++;
 			}
 		}
-		return emptyCount == 7;
+		return emptyCount == triggerBoxList.Length;
 	}
 
 	public static string useDaoJuName;
@@ -461,7 +461,7 @@ public class GameClassScript {
 			int rndChance = Random.Range(0, 100);
 			string rndDaoJu = daoJuList[Random.Range(0, daoJuList.Length)];		
 			if(rndChance < 100) {
-				for(int j = 0; j < 3; j++) {
+				for(int j = 0; j < daoJuKuangList.Length; j++) {
 					if(daoJuKuangList[j] == "DaoJu_Null") {
 						daoJuKuangList[j] = rndDaoJu;
 						return;
